@@ -3,8 +3,6 @@ using calrorix.Services;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using calrorix.Helpers;
-using calrorix.Resources;
 
 namespace calrorix.Components
 {

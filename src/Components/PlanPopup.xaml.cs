@@ -1,7 +1,6 @@
 using calrorix.Models;
 using calrorix.Services;
 using Rg.Plugins.Popup.Enums;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using Xamarin.Forms;
 

@@ -1,5 +1,5 @@
 using calrorix.Models;
-using calrorix.Services.CSGAPIRepository;
+using static calrorix.Services.CSGAPIRepository;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -28,6 +28,7 @@ namespace calrorix.Pages
 
         private void InitializeVideo()
         {
+            player.Play();
         }
 
         protected override void OnAppearing()

@@ -31,6 +31,7 @@ namespace calrorix.Pages
 
         void InitializeVideo()
         {
+            player.Play();
         }
 
         #endregion

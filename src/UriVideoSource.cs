@@ -1,0 +1,19 @@
+using Xamarin.Forms;
+
+namespace calrorix
+{
+    /// <summary>
+    /// A remote video, by its address.
+    /// </summary>
+    public class UriVideoSource : VideoSource
+    {
+        public static readonly BindableProperty UriProperty =
+            BindableProperty.Create(nameof(Uri), typeof(string), typeof(UriVideoSource));
+
+        public string Uri
+        {
+            get { return (string)GetValue(UriProperty); }
+            set { SetValue(UriProperty, value); }
+        }
+    }
+}
