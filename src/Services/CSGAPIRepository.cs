@@ -15,7 +15,7 @@ namespace calrorix.Services
             public bool Success { get; set; }
         }
 
-        private readonly string BaseUrl = "https://csgapi.appspot.com/v1/";
+        private readonly string BaseUrl = Environment.GetEnvironmentVariable("CSG_API_URL") ?? "https://csgapi.appspot.com/v1/";
 
         private readonly string Key = "YOUR_CSG_API_KEY";
 

@@ -12,7 +12,7 @@ namespace calrorix.Services
         private readonly string PortalId = "YOUR_HUBSPOT_PORTAL_ID";
         private readonly string FormId = "YOUR_HUBSPOT_FORM_ID";
 
-        private readonly string BaseUrl = "https://forms.hubspot.com";
+        private readonly string BaseUrl = Environment.GetEnvironmentVariable("HUBSPOT_URL") ?? "https://forms.hubspot.com";
         private string Endpoint
         {
             get { return "uploads/form/v2/" + PortalId + "/" + FormId; }

@@ -241,7 +241,7 @@ namespace Kiosk
                     default: output.WriteLine("commands: tap N, type N TEXT, pick N VALUE, outside, quit"); break;
                 }
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException)
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException || e is InvalidCastException)
             {
                 output.WriteLine($"no such control: {command}");
             }

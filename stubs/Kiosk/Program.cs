@@ -15,10 +15,13 @@ namespace Kiosk
             new Thread(() =>
             {
                 string line;
+                var done = new AutoResetEvent(false);
                 while ((line = Console.ReadLine()) != null)
                 {
                     string command = line;
-                    ui.Post(_ => quit |= !kiosk.Execute(command), null);
+                    // One command at a time, each on the screen that the one before it left.
+                    ui.Post(_ => { quit |= !kiosk.Execute(command); done.Set(); }, null);
+                    done.WaitOne();
                 }
                 ui.Post(_ => quit = true, null);
             }) { IsBackground = true }.Start();
