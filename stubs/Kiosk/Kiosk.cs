@@ -51,7 +51,7 @@ namespace Kiosk
                 TimeZoneInfo.ClearCachedData();
             }
             var kiosk = new Kiosk(output);
-            SynchronizationContext.SetSynchronizationContext(kiosk.loop);
+            kiosk.loop.Enter();
             Device.PlatformServices = new PlatformServices(kiosk.loop);
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
             MessagingCenter.Subscribe<Page, AlertArguments>(kiosk, Page.AlertSignalName, kiosk.ShowAlert);
@@ -80,7 +80,11 @@ namespace Kiosk
 
         public bool WaitFor(string text, int seconds = 15) => RunUntil(() => Screen.Contains(text), TimeSpan.FromSeconds(seconds));
 
-        void Settle() => loop.RunPending(Refresh);
+        void Settle()
+        {
+            Refresh();
+            loop.RunPending(Refresh);
+        }
 
         void Refresh()
         {
@@ -186,6 +190,7 @@ namespace Kiosk
 
         public void Tap(int number)
         {
+            loop.Enter();
             Element element = Control(number);
             if (element is Button button)
                 ((IButtonController)button).SendClicked();
@@ -199,6 +204,7 @@ namespace Kiosk
 
         public void Type(int number, string text)
         {
+            loop.Enter();
             ((Entry)Control(number)).Text = text;
             Settle();
         }
@@ -207,6 +213,7 @@ namespace Kiosk
 
         public void Pick(int number, string value)
         {
+            loop.Enter();
             var picker = (Picker)Control(number);
             picker.SelectedIndex = picker.Items.IndexOf(value);
             Settle();
@@ -217,6 +224,7 @@ namespace Kiosk
         /// </summary>
         public void Outside()
         {
+            loop.Enter();
             if (TopPage is PopupPage popup)
                 _ = popup.SendBackgroundClicked();
             Settle();

@@ -20,9 +20,18 @@ namespace Kiosk
     public class UiLoop : SynchronizationContext
     {
         readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
-        readonly Thread owner = Thread.CurrentThread;
+        Thread owner;
 
         public bool IsOwner => Thread.CurrentThread == owner;
+
+        /// <summary>
+        /// Makes the calling thread the UI thread, where awaits resume.
+        /// </summary>
+        public void Enter()
+        {
+            owner = Thread.CurrentThread;
+            SetSynchronizationContext(this);
+        }
 
         public override void Post(SendOrPostCallback callback, object state) => queue.Add(() => callback(state));
 
@@ -32,6 +41,7 @@ namespace Kiosk
         /// </summary>
         public bool RunUntil(Func<bool> done, TimeSpan timeout, Action afterEach)
         {
+            Enter();
             var deadline = timeout == Timeout.InfiniteTimeSpan ? DateTime.MaxValue : DateTime.UtcNow + timeout;
             while (!done())
             {
