@@ -12,11 +12,10 @@ namespace calrorix.Components
         Frame ActiveFrame;
         Label ActiveLabel;
         /// <summary>
-        /// The static ReferenceDateTime is initialised before any instance field, so this reads the
-        /// minimum call time. Only the day number is kept, so the same day number is marked in
-        /// whichever month is shown.
+        /// The chosen day, at first the minimum call time's; a tap on a day sets it, and only its own
+        /// cell is marked, in whichever month it falls.
         /// </summary>
-        int ActiveDay = ReferenceDateTime.Day;
+        DateTime ActiveDate = DateService.GetMinimumCallTime().Date;
         public Action<DateTime> OnChange;
         /// <summary>
         /// Static, so every Calendar shares one displayed month; the constructor resets it so that
@@ -51,7 +50,7 @@ namespace calrorix.Components
         }
         Frame CreateDayLabel(DateTime date)
         {
-            bool isActiveDay = date.Day == ActiveDay;
+            bool isActiveDay = date == ActiveDate;
             bool isPassed = date.Date < DateService.GetMinimumCallTime().Date;
             bool isDisabled = date.DayOfWeek == DayOfWeek.Sunday || date.DayOfWeek == DayOfWeek.Saturday || isPassed;
             Color labelColor = isDisabled ? Color.Gray: Color.Black;
@@ -92,6 +91,7 @@ namespace calrorix.Components
             labelGestureRecognizer.Tapped += (s,e) => {
                 if (!isDisabled)
                 {
+                    ActiveDate = date;
                     MarkActive(frame, label);
                     OnChange(date);
                 }

@@ -90,10 +90,10 @@ namespace calrorix.Factories
                 return "";
             string full_description = benefit.full_description;
             // The leading brackets form a character class, so this matches one character from that
-            // set followed by a "$" amount; the returned value includes that leading character.
+            // set followed by a "$" amount; only the captured amount is returned.
             Regex pattern = new Regex(@"[Primary Physician:](\$\w[^\s]*)");
             Match match = pattern.Match(full_description);
-            return match.Success ? match.Value : "--";
+            return match.Success ? match.Groups[1].Value : "--";
         }
 
         /// <summary>

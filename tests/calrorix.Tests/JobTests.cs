@@ -121,10 +121,9 @@ namespace calrorix.Tests
                 "svg: calrorix.SVG.humana-logo.svg",
                 "image: fullstar.png", "image: fullstar.png", "image: fullstar.png", "image: fullstar.png",
                 "$0.00", "/mo", "[3] button: Request more info (highlighted)",
-                "In Network", "MOOP", "$3,900", "In Network", "PCP Copay"));
-            See(string.Join("\n",
+                "In Network", "MOOP", "$3,900", "In Network", "PCP Copay", "$0",
                 "Dental", "image: checkcircle.png", "Vision", "image: checkcircle.png",
-                "Hearing", "image: x.png", "Rx", "image: x.png"));
+                "Hearing", "image: checkcircle.png", "Rx", "image: checkcircle.png"));
             string screen = kiosk.Screen;
             Assert.True(screen.IndexOf("Aetna Medicare Eagle") < screen.IndexOf("Humana Gold Plus"));
             Assert.True(screen.IndexOf("Humana Gold Plus") < screen.IndexOf("Wellcare Giveback"));

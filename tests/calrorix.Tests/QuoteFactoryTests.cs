@@ -40,6 +40,8 @@ namespace calrorix.Tests
         {
             Assert.Equal("", QuoteFactory.GetPCPCopay(new List<Benefit> { Benefit("Dental services", "$0 copay") }));
             Assert.Equal("--", QuoteFactory.GetPCPCopay(new List<Benefit> { Benefit("Doctor's office visits", "Not covered") }));
+            Assert.Equal("$20", QuoteFactory.GetPCPCopay(new List<Benefit> { Benefit("Doctor's office visits", "Primary Physician: $20 copay") }));
+            Assert.Equal("$5.50", QuoteFactory.GetPCPCopay(new List<Benefit> { Benefit("Doctor's office visits", "Primary Physician:$5.50 copay") }));
         }
 
         [Fact]

@@ -122,6 +122,20 @@ namespace calrorix.Tests
         }
 
         [Fact]
+        public void CalendarMarksTheTappedDateOnly()
+        {
+            OpenSchedule();
+            var day = NextMonthsFirstWeekday();
+            Tap("svg: calrorix.SVG.chevronright.svg", day.Day.ToString(), "svg: calrorix.SVG.chevronright.svg");
+            Assert.DoesNotContain(Days(), d => d.Highlighted);
+
+            Tap("svg: calrorix.SVG.chevronleft.svg");
+            Assert.Equal(new[] { day.Day }, Days().Where(d => d.Highlighted).Select(d => d.Day));
+            Tap("svg: calrorix.SVG.chevronleft.svg");
+            Assert.DoesNotContain(Days(), d => d.Highlighted);
+        }
+
+        [Fact]
         public void PhoneMaskFillsTheDigitsInAsTypedAndDeleted()
         {
             OpenSchedule();
