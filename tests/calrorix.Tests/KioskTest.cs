@@ -22,6 +22,8 @@ namespace calrorix.Tests
 
         protected KioskTest()
         {
+            // The call hours are Eastern: the tests run as the kiosk does in a US store.
+            Environment.SetEnvironmentVariable("TZ", null);
             Environment.SetEnvironmentVariable("CSG_API_URL", Server + "/v1/");
             Environment.SetEnvironmentVariable("HUBSPOT_URL", Server);
             kiosk = Kiosk.Kiosk.Start(TextWriter.Null);
