@@ -80,8 +80,13 @@ namespace Kiosk
 
         public bool WaitFor(string text, int seconds = 15) => RunUntil(() => Screen.Contains(text), TimeSpan.FromSeconds(seconds));
 
-        void Settle()
+        /// <summary>
+        /// Does what the visitor did on the UI thread, then runs what it set going until nothing is left.
+        /// </summary>
+        void Step(Action visitor)
         {
+            loop.Enter();
+            visitor();
             Refresh();
             loop.RunPending(Refresh);
         }
@@ -188,47 +193,36 @@ namespace Kiosk
 
         public void Tap(string text) => Tap(Find(text));
 
-        public void Tap(int number)
+        public void Tap(int number) => Step(() =>
         {
-            loop.Enter();
             Element element = Control(number);
             if (element is Button button)
                 ((IButtonController)button).SendClicked();
             else
                 foreach (var tap in ((View)element).GestureRecognizers.OfType<TapGestureRecognizer>())
                     tap.SendTapped((View)element);
-            Settle();
-        }
+        });
 
         public void Type(string placeholder, string text) => Type(Find(placeholder), text);
 
-        public void Type(int number, string text)
-        {
-            loop.Enter();
-            ((Entry)Control(number)).Text = text;
-            Settle();
-        }
+        public void Type(int number, string text) => Step(() => ((Entry)Control(number)).Text = text);
 
         public void Pick(string title, string value) => Pick(Find(title), value);
 
-        public void Pick(int number, string value)
+        public void Pick(int number, string value) => Step(() =>
         {
-            loop.Enter();
             var picker = (Picker)Control(number);
             picker.SelectedIndex = picker.Items.IndexOf(value);
-            Settle();
-        }
+        });
 
         /// <summary>
         /// A tap on the top popup's background.
         /// </summary>
-        public void Outside()
+        public void Outside() => Step(() =>
         {
-            loop.Enter();
             if (TopPage is PopupPage popup)
                 _ = popup.SendBackgroundClicked();
-            Settle();
-        }
+        });
 
         /// <summary>
         /// Carries out one console command; false for quit.

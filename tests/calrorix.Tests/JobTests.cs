@@ -152,9 +152,7 @@ namespace calrorix.Tests
         {
             Tap("Tap to start", "Speak with an expert", "Request a Call", "svg: calrorix.SVG.chevronright.svg");
             var page = (ScheduleCallPage)kiosk.TopPage;
-            var day = new DateTime(DateService.GetMinimumCallTime().Year, DateService.GetMinimumCallTime().Month, 1).AddMonths(1);
-            while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday)
-                day = day.AddDays(1);
+            var day = NextMonthsFirstWeekday();
             Tap(day.Day.ToString(), "image: chevronup.png", "PM");
             var (hour, minute) = DateService.GetEarliestAM();
             var chosen = day.AddHours(hour + 12).AddMinutes(minute + 15);

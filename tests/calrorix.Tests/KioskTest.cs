@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using calrorix.Services;
 using Servers;
 using Xunit;
 
@@ -55,6 +56,19 @@ namespace calrorix.Tests
                 HubspotForm.Submissions.Skip(leadsBefore).FirstOrDefault(s => s.Fields[kind] == "1");
             Assert.True(kiosk.RunUntil(() => lead() != null, TimeSpan.FromSeconds(15)), $"no {kind} lead");
             return lead().Fields;
+        }
+
+        protected static bool IsWeekend(DateTime day) => day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday;
+
+        /// <summary>
+        /// The first weekday of the month after the minimum call time's: a day the calendar lets a visitor choose.
+        /// </summary>
+        protected static DateTime NextMonthsFirstWeekday()
+        {
+            var day = new DateTime(DateService.GetMinimumCallTime().Year, DateService.GetMinimumCallTime().Month, 1).AddMonths(1);
+            while (IsWeekend(day))
+                day = day.AddDays(1);
+            return day;
         }
 
         protected void SearchPlans(string zipcode)

@@ -12,8 +12,6 @@ namespace calrorix.Tests
     /// </summary>
     public class ScheduleRulesTests : KioskTest
     {
-        static bool IsWeekend(DateTime day) => day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday;
-
         ScheduleCallPage OpenSchedule()
         {
             Tap("Tap to start", "Speak with an expert", "Request a Call");
@@ -26,14 +24,6 @@ namespace calrorix.Tests
         (int Day, bool Grey, bool Highlighted)[] Days() =>
             Regex.Matches(kiosk.Screen, @"\] tap: (\d+)( \(grey\))?( \(highlighted\))?")
                 .Select(m => (int.Parse(m.Groups[1].Value), m.Groups[2].Success, m.Groups[3].Success)).ToArray();
-
-        DateTime NextMonthsFirstWeekday()
-        {
-            var day = new DateTime(DateService.GetMinimumCallTime().Year, DateService.GetMinimumCallTime().Month, 1).AddMonths(1);
-            while (IsWeekend(day))
-                day = day.AddDays(1);
-            return day;
-        }
 
         [Fact]
         public void CallHoursAreNineToElevenEasternInLocalTime()
