@@ -40,6 +40,7 @@ namespace calrorix.Tests
         {
             var now = DateTime.Now;
             var minimum = DateService.GetMinimumCallTime();
+            var after = DateTime.Now;
             var (latestHour, latestMinute) = DateService.GetLatestPM();
             var (earliestHour, earliestMinute) = DateService.GetEarliestAM();
 
@@ -56,7 +57,8 @@ namespace calrorix.Tests
             }
             else
             {
-                Assert.InRange(minimum - now, TimeSpan.FromHours(1), TimeSpan.FromMinutes(75));
+                // DateService reads the clock between now and after.
+                Assert.InRange(minimum, now.AddHours(1), after.AddMinutes(75));
                 Assert.Equal(0, minimum.Minute % 15);
             }
         }
