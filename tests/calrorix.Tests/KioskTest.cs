@@ -65,7 +65,8 @@ namespace calrorix.Tests
         /// </summary>
         protected static DateTime NextMonthsFirstWeekday()
         {
-            var day = new DateTime(DateService.GetMinimumCallTime().Year, DateService.GetMinimumCallTime().Month, 1).AddMonths(1);
+            var minimum = DateService.GetMinimumCallTime();
+            var day = new DateTime(minimum.Year, minimum.Month, 1).AddMonths(1);
             while (IsWeekend(day))
                 day = day.AddDays(1);
             return day;
