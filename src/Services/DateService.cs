@@ -13,9 +13,8 @@ namespace calrorix.Services
             return DateTime.Now.IsDaylightSavingTime();
         }
         public static double GetESTOffset() {
-            // Fixed at -5 with no daylight adjustment.
-            int estOffset = -5;
-            return estOffset;
+            // Eastern time's offset at the current instant: -4 while it observes daylight saving, else -5.
+            return TimeZoneInfo.FindSystemTimeZoneById("America/New_York").GetUtcOffset(DateTime.UtcNow).TotalHours;
         }
         public static double GetOffsetDifference() {
             // Hours to add to an Eastern clock time to get local time, e.g. local -8 gives -3, so

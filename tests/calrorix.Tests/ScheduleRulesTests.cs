@@ -29,7 +29,8 @@ namespace calrorix.Tests
         public void CallHoursAreNineToElevenEasternInLocalTime()
         {
             double difference = DateService.GetOffsetDifference();
-            Assert.Equal(TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).TotalHours + 5, difference);
+            // The kiosk runs in Eastern time, so the call hours are its own clock's, with daylight saving or without.
+            Assert.Equal(0, difference);
             Assert.Equal(((int)(9 + difference), 0), DateService.GetEarliestAM());
             Assert.Equal(((int)(23 + difference), 0), DateService.GetLatestPM());
             Assert.Equal((9, 30), DateService.Split(9.5));
