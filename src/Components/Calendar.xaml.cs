@@ -11,6 +11,7 @@ namespace calrorix.Components
     {        
         Frame ActiveFrame;
         Label ActiveLabel;
+        Color ActiveLabelColor;
         /// <summary>
         /// The chosen day, at first the minimum call time's; a tap on a day sets it, and only its own
         /// cell is marked, in whichever month it falls.
@@ -112,10 +113,11 @@ namespace calrorix.Components
             }
             if (ActiveLabel != null)
             {
-                ActiveLabel.TextColor = Color.Black;
+                ActiveLabel.TextColor = ActiveLabelColor;
             }
 
             frame.BackgroundColor = Color.FromHex((string)Application.Current.Resources["primaryColor"]);
+            ActiveLabelColor = label.TextColor;
             label.TextColor = Color.White;
             ActiveFrame = frame;
             ActiveLabel = label;
@@ -151,9 +153,9 @@ namespace calrorix.Components
 
         void Left_Tapped(object sender, System.EventArgs e)
         {
-            // Going back is allowed only while the shown date is later than now. AddMonths clamps
+            // Going back is allowed only while the shown month begins later than now. AddMonths clamps
             // the day, for example 31 March becomes 28 or 29 February.
-            if (ReferenceDateTime > DateTime.Now)
+            if (new DateTime(ReferenceDateTime.Year, ReferenceDateTime.Month, 1) > DateTime.Now)
             {
                 ReferenceDateTime = ReferenceDateTime.AddMonths(-1);
                 InitializeDaysOfWeek();
